@@ -353,15 +353,14 @@ public class Bullet : MonoBehaviour {
 					}
 				}
 
-			// police2 and heli2 both decrement heliHealth9, so hits on either count toward the
-			// same total.
+			// police2 has its own counter, heliHealth10, apart from heli2's heliHealth9.
 			if(hit.collider.tag == "police2" ){
 					
 					print ("what the heck");
 					
-				HeliAI2.heliHealth9 -- ;
+				HeliAI2.heliHealth10 -- ;
 					
-				if(HeliAI2.heliHealth9 <= 0 ){
+				if(HeliAI2.heliHealth10 <= 0 ){
 						
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);

@@ -94,9 +94,9 @@ public class HeliAI2 : MonoBehaviour {
 
 
 
-		// The goal is lowered by verticalDistance, so the helicopter settles that far above the
+		// The goal is raised by verticalDistance, so the helicopter settles that far above the
 		// target.
-		mvmt.y -=verticalDistance;
+		mvmt.y +=verticalDistance;
 		
 		// Vector3.Min picks the smaller value per axis, not the shorter vector. Example: x gap 10,
 		// maxMovementSpeed 5, deltaTime 0.02 gives min(0.08, 0.04) = 0.04.
