@@ -16,7 +16,7 @@ Console.WriteLine($"-- the jeep drives: camera {Level1.Camera()}, jeep at {Level
 Level1.Run(1.5f);
 Console.WriteLine($"truck shown: {Level1.Find("truck").activeSelf}, Apache shown: {Level1.Find("Apache").activeSelf}");
 Level1.Fire(Level1.Find("truck"));
-for (int i = 0; i < 3; i++) {
+for (int i = 0; i < 5; i++) {
 	Level1.Fire(Level1.Find("Apache"));
 	Level1.Run(0.1f);
 }

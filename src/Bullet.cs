@@ -87,8 +87,8 @@ public class Bullet : MonoBehaviour {
 
 				// The Apache, heli15, heli16 and bus counters live in HeliMainWingSpinMachineGun.
 				// Each hit subtracts one and shows a 1 s smoke effect while the counter stays
-				// above zero. At zero or below, the object is removed after 0.4 s and 50 points
-				// are added.
+				// above zero. At zero, the collider goes off so later rays pass through, the object
+				// is removed after 0.4 s and 50 points are added.
 				if(hit.collider.tag == "Apache1" ){
 
 					print ("what the heck");
@@ -109,6 +109,7 @@ public class Bullet : MonoBehaviour {
 						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
 						Destroy(porka, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
+						hit.collider.enabled = false;
 						GameController.score += 50;
 
 					}
@@ -136,6 +137,7 @@ public class Bullet : MonoBehaviour {
 						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
 						Destroy(porka, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
+						hit.collider.enabled = false;
 				
 						GameController.score += 50;
 
@@ -163,6 +165,7 @@ public class Bullet : MonoBehaviour {
 						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
 						Destroy(porka, 25);
 						Destroy(hit.collider.gameObject, 0.4f );
+						hit.collider.enabled = false;
 
 					}
 				}
@@ -191,6 +194,7 @@ public class Bullet : MonoBehaviour {
 						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
 						Destroy(porka, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
+						hit.collider.enabled = false;
 						GameController.score += 50;
 
 					}
@@ -221,6 +225,7 @@ public class Bullet : MonoBehaviour {
 						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
 						Destroy(porka, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
+						hit.collider.enabled = false;
 						GameController.score += 50;
 
 					}
@@ -248,6 +253,7 @@ public class Bullet : MonoBehaviour {
 						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
 						Destroy(porka, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
+						hit.collider.enabled = false;
 						GameController.score += 50;
 
 					}
@@ -272,6 +278,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 						Destroy(hit.collider.gameObject, 0.7f );
+						hit.collider.enabled = false;
 						
 					}
 				}
@@ -289,6 +296,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 						
 					}
 				}
@@ -304,6 +312,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 						
 					}
 				}
@@ -319,6 +328,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 
 					}
 				}
@@ -334,6 +344,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 						
 					}
 				}
@@ -349,6 +360,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 						
 					}
 				}
@@ -365,6 +377,7 @@ public class Bullet : MonoBehaviour {
 						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 						Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 						
 					}
 				}
@@ -375,6 +388,7 @@ public class Bullet : MonoBehaviour {
 					GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
 					Destroy(foxt, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
+					hit.collider.enabled = false;
 				}
 
 				}
@@ -427,6 +441,7 @@ public class Bullet : MonoBehaviour {
 					
 				}
 				Destroy(gameObject );
+				enabled = false;
 				return;
 				
 				

@@ -98,9 +98,9 @@ public class HeliAI2 : MonoBehaviour {
 		// target.
 		mvmt.y +=verticalDistance;
 		
-		// Vector3.Min picks the smaller value per axis, not the shorter vector. Example: x gap 10,
-		// maxMovementSpeed 5, deltaTime 0.02 gives min(0.08, 0.04) = 0.04.
-		transform.position +=Vector3.Min(mvmt * Time.deltaTime*0.4f,mvmt.normalized * maxMovementSpeed * Time.deltaTime*0.4f );
+		// The step is the shorter of the gap's and maxMovementSpeed's share. Example: gap 10,
+		// maxMovementSpeed 5, deltaTime 0.02 gives min(0.08, 0.04) = 0.04 along the gap.
+		transform.position +=Vector3.ClampMagnitude(mvmt * Time.deltaTime*0.4f,maxMovementSpeed * Time.deltaTime*0.4f );
 		
 		
 		 

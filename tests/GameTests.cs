@@ -4,8 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Scenes of the scripts on the engine stand-in. A bullet casts in its Start and again in its first
-// Update, in the same frame, as in Unity: one shot hits twice unless the first hit clears the way.
+// Scenes of the scripts on the engine stand-in. A bullet casts in its Start and then each Update,
+// until it hits.
 public class GameTests {
 	public GameTests() {
 		Engine.Reset();
@@ -44,14 +44,14 @@ public class GameTests {
 	public void ABulletHitsWhatIsInFront() {
 		var stone = Target("Stone", 0);
 		var damage = stone.AddComponent<DamageManager>();
-		damage.HP = 300;
+		damage.HP = 200;
 		var own = Target("Bullet", 20).AddComponent<DamageManager>();
 		var shots = new[] { Shot(stone), Shot(Target("Wood", 10)), Shot(own.gameObject), Miss() };
 		Run(0.1f);
 		Assert.Equal(100, damage.HP);
 		Assert.Equal(100, own.HP);
-		Assert.Equal(2, Engine.objects.Count(o => o.name == "blood" && o.transform.position.x == 29.5f));
-		Assert.Equal(2, At("spark", 10));
+		Assert.Equal(1, Engine.objects.Count(o => o.name == "blood" && o.transform.position.x == 29.5f));
+		Assert.Equal(1, At("spark", 10));
 		Assert.Equal(0, At("spark", 20) + At("blood", 20));
 		Assert.True(!shots[0] && !shots[1] && !shots[2] && shots[3]);
 		Shot(stone);
@@ -80,21 +80,27 @@ public class GameTests {
 		Assert.Equal(5, HeliMainWingSpinMachineGun.heliHealth);
 		HeliMainWingSpinMachineGun.heliHealth = 2;
 		HeliMainWingSpinMachineGun.heliHealth3 = 1;
-		HeliAI2.heliHealth4 = 3;
-		foreach (var target in new[] { apache, hh, heli, heli2, heli2, police2, drum }) Shot(target);
+		HeliAI2.heliHealth4 = 2;
+		HeliAI2.heliHealth9 = 2;
+		foreach (var target in new[] { apache, apache, hh, heli, heli2, police2, drum }) Shot(target);
 		Run(0.1f);
 		Assert.Equal(1, At("smoke", 0));
 		Assert.Equal(1, At("explosion", 0));
-		Assert.Equal(2, At("explosion", 10));
+		Assert.Equal(1, At("explosion", 10));
 		Assert.Equal(0, At("smoke", 20));
 		Assert.Equal(50, GameController.score);
-		Run(0.8f);
+		// Until its removal, a destroyed target lets shots pass: no second explosion or score.
+		foreach (var target in new[] { apache, hh, drum }) Shot(target);
+		Run(0.1f);
+		Assert.True(At("explosion", 0) == 1 && At("explosion", 10) == 1 && At("smoke", 50) == 1);
+		Assert.Equal(50, GameController.score);
+		Run(0.7f);
 		Assert.True(!apache && !hh && !drum && heli && heli2 && police2);
 		Shot(heli);
 		Shot(heli2);
 		Run(0.8f);
 		Assert.True(!heli && !heli2 && police2);
-		Assert.Equal(3, HeliAI2.heliHealth10);
+		Assert.Equal(4, HeliAI2.heliHealth10);
 	}
 
 	[Fact]
@@ -108,8 +114,7 @@ public class GameTests {
 		Assert.Equal("soldierDieFront", animation.playing);
 		Assert.Equal(WrapMode.ClampForever, animation["soldierDieFront"].wrapMode);
 		Assert.False(enemy.collider.enabled);
-		// The Enemy is hit once, its collider then off; the Enemy2 twice, with one ragdoll.
-		Assert.Equal(30, GameController.score);
+		Assert.Equal(20, GameController.score);
 		Assert.Equal(1, At("ragdoll", 10));
 		Assert.True(enemy && !enemy2);
 		Run(1.3f);
@@ -181,10 +186,10 @@ public class GameTests {
 		ai.heliSound = new GameObject("sound");
 		PlayerPrefs.SetString("SoundOn", "True");
 		Run(0.1f);
-		// The gap (10, -15, 0) gives the full step (0.4, -0.6, 0) and the capped one
-		// (0.11, -0.17, 0): x takes the capped, y the full.
+		// The gap (10, -15, 0) gives the full step (0.4, -0.6, 0), longer than the cap 0.2: the
+		// step is (0.11, -0.17, 0) along the gap.
 		Assert.Equal(0.111f, ai.transform.position.x, 3);
-		Assert.Equal(-0.6f, ai.transform.position.y, 3);
+		Assert.Equal(-0.166f, ai.transform.position.y, 3);
 		Assert.True(ai.heliSound.activeSelf && HeliAI2.heliArrival);
 		PlayerPrefs.SetString("SoundOn", "False");
 		Run(4.9f);
@@ -291,7 +296,7 @@ public class GameTests {
 		Assert.Equal(0, At("spark", 0) + At("blood", 0));
 		Shot(soldier);
 		Run(0.1f);
-		Assert.Equal(2, Engine.objects.Count(o => o.name == "blood" && o.transform.position.x == 31.5f));
+		Assert.Equal(1, Engine.objects.Count(o => o.name == "blood" && o.transform.position.x == 31.5f));
 		// A bullet's flight turns its ray: from the next frame it casts along its velocity.
 		var curving = Miss();
 		curving.gameObject.AddComponent<Rigidbody>().velocity = new Vector3(0, 0, 1);
