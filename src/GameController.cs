@@ -102,7 +102,7 @@ public class GameController : MonoBehaviour
 				}
 
 
-		if (Gunsactive.bool11 == true)
+		if (Gunsactive.isGunActive == true)
 			GunActive ();
 
 		if (Application.loadedLevel == 1) { 
@@ -122,9 +122,9 @@ public class GameController : MonoBehaviour
 						if (SecondEnemy.EnemyActive_bool && levelb.GetComponentsInChildren(typeof(CapsuleCollider)).Length <= 0) {
 							patrolTwo.enabled = true;
 						}
-						// Runs after the Driver invoke check, so while Gunsactive.bool11 is true
+						// Runs after the Driver invoke check, so while Gunsactive.isGunActive is true
 						// the gun camera wins in the same frame.
-						if (Gunsactive.bool11) {
+						if (Gunsactive.isGunActive) {
 							Gun.SetActive (true);
 							JeepCam.SetActive (false);
 						}

@@ -4,12 +4,12 @@ using UnityEngine;
 public class Gunsactive : MonoBehaviour {
 
 	// Use this for initialization
-	static public bool bool11;
+	static public bool isGunActive;
 	public virtual  void Start () {
 
 		// The flag is static, so every Gunsactive shares it, and each instance's Start clears it
 		// again.
-		bool11 = false;
+		isGunActive = false;
 		
 	}
 	
@@ -27,7 +27,7 @@ public class Gunsactive : MonoBehaviour {
 
 			// The flag turns true 9 seconds after entry. Each entry schedules another call, and
 			// nothing cancels one that is already pending.
-			Invoke ("boolAnim", 9);
+			Invoke ("SetGunActive", 9);
 				
 				
 			Debug.Log ("Working");
@@ -38,9 +38,9 @@ public class Gunsactive : MonoBehaviour {
 	}
 
 
-	public virtual  void boolAnim() {
+	public virtual  void SetGunActive() {
 
-		bool11 = true;
+		isGunActive = true;
 		print("AAAAAAAAAAAAAAAgia Hon");
 
 	}

@@ -171,9 +171,9 @@ public class GameTests {
 		gc.Driver();
 		Visit(Level1.Find("jeep"), 70);
 		Run(8.8f);
-		Assert.True(!Gunsactive.bool11 && gc.JeepCam.activeSelf);
+		Assert.True(!Gunsactive.isGunActive && gc.JeepCam.activeSelf);
 		Run(0.5f);
-		Assert.True(Gunsactive.bool11 && gc.Gun.activeSelf && !gc.JeepCam.activeSelf);
+		Assert.True(Gunsactive.isGunActive && gc.Gun.activeSelf && !gc.JeepCam.activeSelf);
 	}
 
 	[Fact]
