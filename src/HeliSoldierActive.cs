@@ -34,14 +34,14 @@ public class HeliSoldierActive : MonoBehaviour {
 			this.Truckactive.SetActive(true);
 
 			// Soldiers appear 7 seconds after the truck. Repeated entries schedule extra calls.
-			Invoke ("abc",7);
+			Invoke ("ShowSoldiers",7);
 			
 			
 		}
 	}
 
 
-	public  virtual void abc() {
+	public  virtual void ShowSoldiers() {
 
 	
 
