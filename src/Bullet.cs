@@ -62,16 +62,16 @@ public class Bullet : MonoBehaviour {
 				{index = i; break;}
 				
 			}
-			GameObject b = (GameObject)Instantiate(ParticleHit[index] ,hit.point,Quaternion.identity );
-				b.transform.forward = hit.normal ;
+			GameObject effect = (GameObject)Instantiate(ParticleHit[index] ,hit.point,Quaternion.identity );
+				effect.transform.forward = hit.normal ;
 	
 			
-				Destroy(b,1);
+				Destroy(effect,1);
 		}
 	}
 	
 	public virtual void RayShoot(){
-		RaycastHit hit =new RaycastHit();
+		RaycastHit hit;
 
 
 		if ( Physics.Raycast(transform.position,transform.forward,out hit,Raylength) )
@@ -97,8 +97,8 @@ public class Bullet : MonoBehaviour {
 					
 					if(HeliMainWingSpinMachineGun.heliHealth > 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 1);
+						GameObject smoke=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(smoke, 1);
 
 							print ("smoke");
 						
@@ -106,8 +106,8 @@ public class Bullet : MonoBehaviour {
 					else{
 						
 
-						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
-						Destroy(porka, 15);
+						GameObject explosion=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
 						hit.collider.enabled = false;
 						GameController.score += 50;
@@ -125,8 +125,8 @@ public class Bullet : MonoBehaviour {
 					
 					if(HeliMainWingSpinMachineGun.heliHealth2 > 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 1);
+						GameObject smoke=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(smoke, 1);
 						
 						print ("smoke");
 						
@@ -134,8 +134,8 @@ public class Bullet : MonoBehaviour {
 					else{
 						
 						
-						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
-						Destroy(porka, 15);
+						GameObject explosion=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
 						hit.collider.enabled = false;
 				
@@ -153,8 +153,8 @@ public class Bullet : MonoBehaviour {
 					
 					if(HeliMainWingSpinMachineGun.heliHealth3 > 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 1);
+						GameObject smoke=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(smoke, 1);
 						
 						print ("smoke");
 						
@@ -162,8 +162,8 @@ public class Bullet : MonoBehaviour {
 					else{
 						
 						
-						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
-						Destroy(porka, 25);
+						GameObject explosion=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
+						Destroy(explosion, 25);
 						Destroy(hit.collider.gameObject, 0.4f );
 						hit.collider.enabled = false;
 
@@ -182,8 +182,8 @@ public class Bullet : MonoBehaviour {
 					
 					if(HeliMainWingSpinMachineGun.heliHealth15 > 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 1);
+						GameObject smoke=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(smoke, 1);
 						
 						print ("smoke");
 						
@@ -191,8 +191,8 @@ public class Bullet : MonoBehaviour {
 					else{
 						
 						
-						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
-						Destroy(porka, 15);
+						GameObject explosion=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
 						hit.collider.enabled = false;
 						GameController.score += 50;
@@ -213,8 +213,8 @@ public class Bullet : MonoBehaviour {
 					
 					if(HeliMainWingSpinMachineGun.heliHealth16 > 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 1);
+						GameObject smoke=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(smoke, 1);
 						
 						print ("smoke");
 						
@@ -222,8 +222,8 @@ public class Bullet : MonoBehaviour {
 					else{
 						
 						
-						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
-						Destroy(porka, 15);
+						GameObject explosion=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
 						hit.collider.enabled = false;
 						GameController.score += 50;
@@ -241,8 +241,8 @@ public class Bullet : MonoBehaviour {
 					
 					if(HeliMainWingSpinMachineGun.heliHealth21 > 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 1);
+						GameObject smoke=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(smoke, 1);
 						
 						print ("smoke");
 						
@@ -250,8 +250,8 @@ public class Bullet : MonoBehaviour {
 					else{
 						
 						
-						GameObject porka=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
-						Destroy(porka, 15);
+						GameObject explosion=(GameObject)Instantiate( prefabexplosion,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 						Destroy(hit.collider.gameObject, 0.4f );
 						hit.collider.enabled = false;
 						GameController.score += 50;
@@ -275,8 +275,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth4 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 						Destroy(hit.collider.gameObject, 0.7f );
 						hit.collider.enabled = false;
 						
@@ -293,8 +293,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth5 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 						
@@ -309,8 +309,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth6 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 						
@@ -325,8 +325,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth7 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 
@@ -341,8 +341,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth8 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 						
@@ -357,8 +357,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth9 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 						
@@ -374,8 +374,8 @@ public class Bullet : MonoBehaviour {
 					
 				if(HeliAI2.heliHealth10 <= 0 ){
 						
-						GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-						Destroy(foxt, 15);
+						GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+						Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 						
@@ -385,8 +385,8 @@ public class Bullet : MonoBehaviour {
 			// A drum explodes on its first hit.
 			if(hit.collider.tag == "drum")				{
 					
-					GameObject foxt=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
-					Destroy(foxt, 15);
+					GameObject explosion=(GameObject)Instantiate( explosionPrefab,hit.point,transform.rotation );
+					Destroy(explosion, 15);
 					Destroy(hit.collider.gameObject, 0.7f );
 					hit.collider.enabled = false;
 				}
@@ -417,15 +417,15 @@ public class Bullet : MonoBehaviour {
 
 					GameController.score += 10;
 
-					GameObject neww = null;
+					GameObject ragdoll = null;
 
-					// While the flag is false, no ragdoll is spawned and neww stays null. setFlag
+					// While the flag is false, no ragdoll is spawned and ragdoll stays null. setFlag
 					// re-arms it 2 s later.
-					if(instRagDoll != false){
+					if(instRagDoll){
 
 
 
-						neww = (GameObject)Instantiate(enemyRegdollPrefab,hit.point,hit.collider.gameObject.transform.rotation );
+						ragdoll = (GameObject)Instantiate(enemyRegdollPrefab,hit.point,hit.collider.gameObject.transform.rotation );
 						resetFlag();
 						Invoke("setFlag",2);
 						
@@ -434,7 +434,7 @@ public class Bullet : MonoBehaviour {
 					Destroy(hit.collider.gameObject);
 					
 					// The ragdoll is removed 3 s after it spawns.
-					Destroy(neww,3);
+					Destroy(ragdoll,3);
 					
 					Debug.Log ("Destroy ragdoll");
 					
